@@ -72,13 +72,12 @@ public class Player_Move : MonoBehaviour
         // Memutar pemain ke kiri dan ke kanan
         if (Input.GetKey(KeyCode.A))
         {
-            // turnSpeed is applied per frame without deltaTime, so turning rate depends on frame
-            // rate: 150 degrees each frame.
-            transform.Rotate(0f, -turnSpeed, 0f, Space.Self);
+            // turnSpeed is in degrees a second, scaled by deltaTime like walking.
+            transform.Rotate(0f, -turnSpeed * Time.deltaTime, 0f, Space.Self);
         }
         else if (Input.GetKey(KeyCode.D))
         {
-            transform.Rotate(0f, turnSpeed, 0f, Space.Self);
+            transform.Rotate(0f, turnSpeed * Time.deltaTime, 0f, Space.Self);
         }
     }
 
