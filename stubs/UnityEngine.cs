@@ -62,8 +62,9 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T AddComponent<T>() where T : Component, new()
         {
-            components.Add(new T { gameObject = this });
-            return (T)components.Last();
+            var component = new T { gameObject = this };
+            components.Add(component);
+            return component;
         }
     }
 
