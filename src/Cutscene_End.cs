@@ -24,7 +24,7 @@ public class Cutscene_End : MonoBehaviour
         // Hands control back to the player only when the cutscene video finishes.
         player.SetActive(true);
 
-        cutscenePanel.gameObject.SetActive(false);
+        cutscenePanel.SetActive(false);
 
         videoPlayerObj.gameObject.SetActive(false);
     }

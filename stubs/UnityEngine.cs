@@ -56,7 +56,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public GameObject(string name) { this.name = name; AddComponent<Transform>(); Engine.objects.Add(this); }
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string tag) => this.tag == tag;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
